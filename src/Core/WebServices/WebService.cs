@@ -1,0 +1,4 @@
+namespace Source.Core.WebServices
+{
+	public delegate void GeneralResponseHandler(string response, int responseCode);
+}

@@ -1,0 +1,9 @@
+namespace Source.Core.StorageServices
+{
+	public enum LocationDirectory
+	{
+		AppData,
+		PlayerData,
+		Assets
+	}
+}

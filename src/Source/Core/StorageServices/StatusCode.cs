@@ -1,0 +1,10 @@
+namespace Source.Core.StorageServices
+{
+	public enum StatusCode
+	{
+		Success,
+		Error,
+		FileNotFound,
+		NotSerializable
+	}
+}

@@ -1,0 +1,9 @@
+using Newtonsoft.Json;
+
+namespace Source.Core.WebServices.Payloads
+{
+    public abstract class Payload
+    {
+        protected Payload() { }
+    }
+}

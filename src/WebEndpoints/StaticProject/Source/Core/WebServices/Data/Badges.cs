@@ -1,0 +1,36 @@
+using Newtonsoft.Json;
+
+namespace Source.Core.WebServices.Data
+{
+    [System.Serializable]
+    public sealed class Badge : BaseData
+    {
+        [JsonProperty("category_id")]
+        public int CategoryID { get; set; }
+
+        [JsonProperty("name")]
+        public string Name { get; set; }
+
+        [JsonProperty("asset")]
+        public string Asset { get; set; }
+
+        [JsonProperty("rarity_id")]
+        public int RarityID { get; set; }
+
+        [JsonProperty("level_id")]
+        public int LevelID { get; set; }
+
+        [JsonProperty("is_mystery")]
+        public bool IsMystery { get; set; }
+
+        [JsonProperty("is_visible")]
+        public bool IsVisible { get; set; }
+    }
+
+    [System.Serializable]
+    public sealed class BadgeCategory : BaseData
+    {
+        [JsonProperty("name")]
+        public string Name { get; set; }
+    }
+}

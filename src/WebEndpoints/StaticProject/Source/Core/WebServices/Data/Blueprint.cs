@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace Source.Core.WebServices.Data
+{
+    public sealed class BlueprintCost
+    {
+    } 
+}

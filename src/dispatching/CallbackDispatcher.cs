@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+
+namespace SYBEVAN.Dispatching
+{
+	/// <summary>
+	/// Dispatches a delegate from one thread to the main thread
+	/// </summary>
+	public sealed class CallbackDispatcher : IDisposable
+	{
+		#region Public Methods
+		/// <summary>
+		/// Initializes the instance and allocates a new list of Actions
+		/// </summary>
+		public CallbackDispatcher()
+		{
+			_callbacks = new List<Action>();
+		}
+
+		/// <summary>
+		/// Deallocates the list of delegates
+		/// </summary>
+		public void Dispose()
+		{
+			_callbacks.Clear();
+			_callbacks = null;
+		}
+
+		/// <summary>
+		/// Runs through and invokes all the delegates in the list, then removes them
+		/// </summary>
+		public void Update()
+		{
+			lock (_lockObject)
+			{
+				if (_callbacks.Count > 0)
+				{
+					int callbackCount = _callbacks.Count;
+					for (int i = callbackCount - 1; i >= 0; --i)
+					{
+						_callbacks[i]?.Invoke();
+					}
+
+					_callbacks.RemoveRange(0, callbackCount);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds a callback to the list to be called on the main thread
+		/// </summary>
+		/// <param name="callback"></param>
+		public void Dispatch(Action callback)
+		{
+			lock (_lockObject)
+			{
+				_callbacks.Add(callback);
+			}
+		}
+		#endregion Public Methods
+
+		#region Private Fields
+		private static object _lockObject = new object();
+		private List<Action> _callbacks;
+		#endregion Private Fields
+	}
+}
