@@ -18,6 +18,7 @@ namespace Source.Core.WebServices
     using Source.Core.WebServices.Responses.Server;
     using Source.Core.WebServices.Responses.Static;
     using Source.Core.StorageServices;
+    using StorageReturnCode = Source.Core.StorageServices.StatusCode;
     using Source.Core.WebServices.Data;
     using Newtonsoft.Json;
     using SYBEVAN.Dispatching;
