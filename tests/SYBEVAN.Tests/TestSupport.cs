@@ -91,14 +91,20 @@ namespace SYBEVAN.Tests
 		{
 			T answer = null;
 			call(response => answer = response);
+			PumpUntil(() => answer != null);
+			return answer ?? throw new TimeoutException("No answer was dispatched");
+		}
 
-			for (var waited = 0; answer == null && waited < 15000; waited += 10)
+		/// <summary>
+		/// Pumps the dispatcher until done answers true, for 15 seconds at most.
+		/// </summary>
+		public void PumpUntil(Func<bool> done)
+		{
+			for (var waited = 0; !done() && waited < 15000; waited += 10)
 			{
 				Dispatcher.Update();
 				Thread.Sleep(10);
 			}
-
-			return answer ?? throw new TimeoutException("No answer was dispatched");
 		}
 
 		public void Dispose()

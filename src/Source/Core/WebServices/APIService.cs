@@ -319,6 +319,12 @@ namespace Source.Core.WebServices
                     var closureResponse = closureAPIService.PrepareResponse(response, statusCode);
                     closureOnPostComplete?.Invoke(closureResponse);
                 });
+
+                if (APIConstants.IsSYBEVANError(statusCode))
+                {
+                    var tempError = response;
+                    this._callbackDispatcher?.Dispatch(delegate { this.PostError?.Invoke(endPoint, tempError?.Error); });
+                }
             }
         }
 
