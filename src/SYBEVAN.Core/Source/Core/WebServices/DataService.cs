@@ -510,9 +510,11 @@ namespace Source.Core.WebServices
 
                     // Badges
                     PopulateCollection(_staticData.Badges, _badges);
+                    PopulateCollection(_staticData.BadgeCategories, _badgeCategories);
 
                     // Challenge
                     PopulateCollection(_staticData.Challenges, _challenges);
+                    PopulateCollection(_staticData.ChallengeCategories, _challengeCategories);
 
                     _totalChallengeLevelCount = 0;
                     if (_challenges != null && _staticData.Challenges != null)
