@@ -21,11 +21,12 @@ namespace SYBEVAN.Tests
 	public sealed class RecordingLogger : ISBMLog
 	{
 		public readonly List<string> Errors = new List<string>();
+		public readonly List<string> Warnings = new List<string>();
 
 		public void SetLogLevel(LogLevel level) { }
 		public void SetUserID(int userID) { }
 		public void Log(string format, params object[] args) { }
-		public void LogWarning(string format, params object[] args) { }
+		public void LogWarning(string format, params object[] args) { lock (Warnings) { Warnings.Add(string.Format(format, args)); } }
 		public void LogError(string format, params object[] args) { lock (Errors) { Errors.Add(string.Format(format, args)); } }
 		public void LogException(Exception exception) { LogError(exception.Message); }
 		public void LogException(string format, params object[] args) { LogError(format, args); }

@@ -112,7 +112,7 @@ namespace SYBEVAN.Utility
 				}
 
 				TimeSpan timeSpan = TimeSpan.FromSeconds(totalInSeconds);
-				result = string.Format("{0:D1}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
+				result = string.Format("{0:D1}:{1:D2}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
 			}
 
 			return result;
