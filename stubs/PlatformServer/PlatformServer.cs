@@ -54,9 +54,7 @@ namespace SYBEVAN.PlatformServer
         public static void Main(string[] args)
         {
             var port = args.Length > 0 ? int.Parse(args[0]) : 8080;
-            var dataPath = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "static-data.json");
-
-            using (var server = new PlatformServer(dataPath))
+            using (var server = new PlatformServer(Path.Combine(AppContext.BaseDirectory, "static-data.json")))
             {
                 server.Start(port);
                 Console.WriteLine("Platform API stand-in listening on http://127.0.0.1:{0}/ (Ctrl+C to stop)", port);
