@@ -27,6 +27,7 @@ namespace SYBEVAN.PlatformServer
         private const string APIVersion = "/api/v1";
         private const int RoomNotFoundCode = 1001;
         private const int UnknownEndpointCode = 1000;
+        private const int InternalErrorCode = 1002;
         #endregion
 
         #region Private
@@ -116,7 +117,7 @@ namespace SYBEVAN.PlatformServer
             catch (Exception e)
             {
                 statusCode = 500;
-                body = Error(UnknownEndpointCode, e.Message);
+                body = Error(InternalErrorCode, e.Message);
             }
 
             var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(body));
