@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using Source.Core.Caches;
 using Source.Core.StorageServices;
 using Source.Core.WebServices.Payloads.Authentication;
@@ -31,6 +32,27 @@ namespace SYBEVAN.Tests
 			Assert.Equal(StatusCode.Success, written.Code);
 			Assert.Equal(StatusCode.Success, read.Code);
 			Assert.Equal("abc123", cache.StaticAPIHash);
+		}
+
+		[Serializable]
+		private sealed class OtherType
+		{
+			public static bool Created;
+
+			[OnDeserialized]
+			private void OnDeserialized(StreamingContext context) { Created = true; }
+		}
+
+		[Fact]
+		public void ABinaryFileNamingAnotherTypeIsRefusedWithoutCreatingIt()
+		{
+			_storage.Write(new OtherType(), LocationDirectory.AppData, "GameCache.dat");
+
+			var read = _storage.Read(out GameCache cache, LocationDirectory.AppData, "GameCache.dat");
+
+			Assert.Equal(StatusCode.Error, read.Code);
+			Assert.Null(cache);
+			Assert.False(OtherType.Created);
 		}
 
 		[Fact]

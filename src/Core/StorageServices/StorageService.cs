@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Source.Core.StorageServices
@@ -67,7 +68,7 @@ namespace Source.Core.StorageServices
                     {
                         using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
-                            BinaryFormatter formatter = new BinaryFormatter();
+                            BinaryFormatter formatter = new BinaryFormatter { Binder = new ExpectedTypeBinder<T>() };
                             readObject = (T)formatter.Deserialize(fileStream);
                             return new StorageResponse(StatusCode.Success, string.Empty, path);
                         }
@@ -125,7 +126,7 @@ namespace Source.Core.StorageServices
 		{
 			string path = GenerateFilePath(directory, fileName);
 
-			bool isJSON = path.Contains(JSONExtension);
+			bool isJSON = fileName.Contains(JSONExtension);
 			
 			// Binary files need a type marked as Serializable.
 			if(!isJSON && !typeof(T).IsSerializable)
@@ -176,6 +177,24 @@ namespace Source.Core.StorageServices
 			else
 			{
 				return new StorageResponse(StatusCode.FileNotFound, FileNotFoundMessage);
+			}
+		}
+		#endregion
+
+		#region Private Classes
+		/// <summary>
+		/// Binds a binary file only to the type it is read as, so that no other type named in the file is created.
+		/// </summary>
+		private sealed class ExpectedTypeBinder<T> : SerializationBinder
+		{
+			public override System.Type BindToType(string assemblyName, string typeName)
+			{
+				if (typeName != typeof(T).FullName)
+				{
+					throw new SerializationException("Unexpected type in file: " + typeName);
+				}
+
+				return typeof(T);
 			}
 		}
 		#endregion
