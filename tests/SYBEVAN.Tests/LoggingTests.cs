@@ -45,11 +45,12 @@ namespace SYBEVAN.Tests
 		{
 			var folder = Path.Combine(Path.GetTempPath(), "sybevan-log-" + Guid.NewGuid().ToString("N"));
 			var logger = new FileLogger(folder);
-			logger.SetLogLevel(LogLevel.Log | LogLevel.Error);
+			logger.SetLogLevel(LogLevel.Log | LogLevel.Error | LogLevel.Exception);
 			logger.SetUserID(42);
 
 			logger.Log("hello {0}", "world");
 			logger.LogError("broken {0}", 7);
+			logger.LogException(new FormatException("value {null} in {"));
 			logger.LogWarning("filtered warning");
 			logger.Dispose();
 
@@ -57,6 +58,7 @@ namespace SYBEVAN.Tests
 			Directory.Delete(folder, true);
 			Assert.Contains("42 hello world", text);
 			Assert.Contains("42 broken 7", text);
+			Assert.Contains("value {null} in {", text);
 			Assert.DoesNotContain("filtered warning", text);
 		}
 

@@ -52,7 +52,7 @@ public sealed class FileLogger : IDisposable, ICoreLogger, ISBMLog
 			_streamWriter.WriteLine(String.Empty);
 			_streamWriter.WriteLine(DateTime.Now);
 			_streamWriter.WriteLine(logType);
-			_streamWriter.WriteLine(string.Format(format, args));
+			_streamWriter.WriteLine((args != null && args.Length > 0) ? string.Format(format, args) : format);
 			_streamWriter.WriteLine(Environment.StackTrace);
 			_streamWriter.Flush();
 		}
