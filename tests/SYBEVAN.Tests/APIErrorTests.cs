@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Source.Core.WebServices;
 using Source.Core.WebServices.Payloads.Authentication;
 using Source.Core.WebServices.Responses;
@@ -48,20 +52,32 @@ namespace SYBEVAN.Tests
 		}
 
 		[Fact]
-		public void NoAnswerWithinTheTimeOutGivesA500Response()
+		public void NoAnswerWithinTheTimeOutGivesA500ResponseAndALateAnswerIsDropped()
 		{
-			var silent = new TcpListener(IPAddress.Loopback, 0);
-			silent.Start();
-			silent.AcceptTcpClientAsync();
-			_game.Settings.APIURL = string.Format("http://127.0.0.1:{0}/", ((IPEndPoint)silent.LocalEndpoint).Port);
+			var late = new TcpListener(IPAddress.Loopback, 0);
+			late.Start();
+			var answered = Task.Run(async () =>
+			{
+				using (var client = await late.AcceptTcpClientAsync())
+				{
+					await Task.Delay(700);
+					var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 16\r\n\r\n{\"success\":true}");
+					try { client.GetStream().Write(reply, 0, reply.Length); } catch (IOException) { }
+				}
+			});
+			_game.Settings.APIURL = string.Format("http://127.0.0.1:{0}/", ((IPEndPoint)late.LocalEndpoint).Port);
 			var api = _game.NewAPIService(new DataService(_game.Logger));
 			var payload = new StaticDataPayload { Data = new StaticDataHash { Hash = "" } };
+			var answers = new List<StaticDataResponse>();
 
-			var response = _game.Call<StaticDataResponse>(handler => api.Post("/static/data", payload, handler, 300));
-			silent.Stop();
+			api.Post<StaticDataPayload, StaticDataResponse>("/static/data", payload, answers.Add, 300);
+			var deadline = DateTime.UtcNow.AddSeconds(2);
+			_game.PumpUntil(() => answers.Count > 1 || (answered.IsCompleted && DateTime.UtcNow > deadline));
+			late.Stop();
 
-			Assert.False(response.Success);
-			Assert.Equal(500, response.StatusCode);
+			Assert.Single(answers);
+			Assert.False(answers[0].Success);
+			Assert.Equal(500, answers[0].StatusCode);
 			Assert.Contains("Web timeout!", _game.Logger.Errors);
 		}
 

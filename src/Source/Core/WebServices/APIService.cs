@@ -240,7 +240,7 @@ namespace Source.Core.WebServices
             where TResponse : Response
         {
             var closureSendingTimeOut = timeOutMS;
-            var finished = false;
+            var finished = 0;
             var closureAPIService   = this;
             var response = default(TResponse);
             var closureOnPostComplete = onPostComplete;
@@ -251,9 +251,10 @@ namespace Source.Core.WebServices
             {
                 Thread.Sleep(closureSendingTimeOut);
 
-                if (!finished)
+                if (Interlocked.Exchange(ref finished, 1) == 0)
                 {
                     closureAPIService._logHandler.LogError("Web timeout!");
+                    webRequest.Abort();
                     closureAPIService._callbackDispatcher?.Dispatch(delegate
                     {
                         var closureResponse = closureAPIService.PrepareResponse(default(TResponse), 500);
@@ -286,7 +287,11 @@ namespace Source.Core.WebServices
                 response = JsonConvert.DeserializeObject<TResponse>(responseText, this._jsonSerializeSettings);
                 response.ResponseText = responseText;
 
-                finished = true;
+                if (Interlocked.Exchange(ref finished, 1) == 1)
+                {
+                    // The time-out has already answered this post.
+                    return;
+                }
 
                 if (this._callbackDispatcher != null)
                 {
@@ -310,7 +315,11 @@ namespace Source.Core.WebServices
             }
             catch (Exception e)
             {
-                finished = true;
+                if (Interlocked.Exchange(ref finished, 1) == 1)
+                {
+                    // The time-out has already answered this post, and aborted it.
+                    return;
+                }
 
                 this.HandleException(ref response, ref statusCode, ref responseText, e);
 
