@@ -27,7 +27,7 @@ namespace SYBEVAN.Dispatching
 		}
 
 		/// <summary>
-		/// Runs through and invokes all the delegates in the list, then removes them
+		/// Runs through the delegates in the list in the order they were dispatched, removing each before invoking it
 		/// </summary>
 		public void Update()
 		{
@@ -36,12 +36,12 @@ namespace SYBEVAN.Dispatching
 				if (_callbacks.Count > 0)
 				{
 					int callbackCount = _callbacks.Count;
-					for (int i = callbackCount - 1; i >= 0; --i)
+					for (int i = 0; i < callbackCount; ++i)
 					{
-						_callbacks[i]?.Invoke();
+						Action callback = _callbacks[0];
+						_callbacks.RemoveAt(0);
+						callback?.Invoke();
 					}
-
-					_callbacks.RemoveRange(0, callbackCount);
 				}
 			}
 		}

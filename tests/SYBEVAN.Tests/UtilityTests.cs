@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -44,6 +45,23 @@ namespace SYBEVAN.Tests
 
 			dispatcher.Update();
 			Assert.Equal(new[] { "first", "second" }, ran);
+		}
+
+		[Fact]
+		public void CallbacksRunOnceInTheOrderDispatchedWhenOneThrows()
+		{
+			var dispatcher = new CallbackDispatcher();
+			var ran = new List<string>();
+			dispatcher.Dispatch(() => ran.Add("first"));
+			dispatcher.Dispatch(() => throw new InvalidOperationException("broken"));
+			dispatcher.Dispatch(() => ran.Add("third"));
+
+			Assert.Throws<InvalidOperationException>(() => dispatcher.Update());
+			Assert.Equal(new[] { "first" }, ran);
+
+			dispatcher.Update();
+			dispatcher.Update();
+			Assert.Equal(new[] { "first", "third" }, ran);
 		}
 
 		[Fact]
