@@ -110,11 +110,11 @@ namespace SYBEVAN.Tests
 			var response = _game.Call<ServerCreateRoomsResponse>(handler => _api.CreateRooms(new List<ServerCreateRoomInfo>
 			{
 				new ServerCreateRoomInfo { RoomName = "One", GameModeID = 1, MapID = 1, IsPrivate = true },
-				new ServerCreateRoomInfo { RoomName = "Two", GameModeID = 2, MapID = 2 }
+				new ServerCreateRoomInfo { RoomName = "Café Zoë", GameModeID = 2, MapID = 2 }
 			}, handler));
 
 			Assert.True(response.Success);
-			Assert.Equal(new[] { "One", "Two" }, response.Data.ConvertAll(room => room.RoomName));
+			Assert.Equal(new[] { "One", "Café Zoë" }, response.Data.ConvertAll(room => room.RoomName));
 			Assert.NotEqual(response.Data[0].RoomID, response.Data[1].RoomID);
 			Assert.Equal(1, response.Data[0].IsPrivate);
 			Assert.False(string.IsNullOrEmpty(response.Data[1].RoomCode));

@@ -198,7 +198,7 @@ namespace Source.Core.WebServices
                         ServicePointManager.ServerCertificateValidationCallback = this._sslValidationCallback;
                         ServicePointManager.Expect100Continue = true;
                         
-                        var bytes = Encoding.ASCII.GetBytes(postData);
+                        var bytes = Encoding.UTF8.GetBytes(postData);
                         var webRequest = (HttpWebRequest) WebRequest.Create(fullURL);
                         webRequest.ServerCertificateValidationCallback = this._sslValidationCallback;
                         webRequest.Method = HttpPost;
