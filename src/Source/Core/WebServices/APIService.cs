@@ -211,6 +211,7 @@ namespace Source.Core.WebServices
                 catch (Exception e)
                 {
                     this._logHandler.LogException(e);
+                    this._callbackDispatcher?.Dispatch(delegate { onPostComplete?.Invoke(this.PrepareResponse(default(TResponse), 500)); });
                 }
             }
             else
