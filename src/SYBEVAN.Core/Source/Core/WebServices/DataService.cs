@@ -310,7 +310,7 @@ namespace Source.Core.WebServices
             get
             {
                 _lock.EnterReadLock();
-                try { return _staticData.Stats.TotalArmoryItems; }
+                try { return _staticData?.Stats?.TotalArmoryItems ?? 0; }
                 finally { _lock.ExitReadLock(); }
             }
         }
@@ -425,6 +425,7 @@ namespace Source.Core.WebServices
 
         public void Dispose()
         {
+            _lock.EnterWriteLock();
             ClearCollection(ref _avatars);
             ClearCollection(ref _badges);
             ClearCollection(ref _badgeCategories);
@@ -448,6 +449,7 @@ namespace Source.Core.WebServices
             ClearCollection(ref _packs);
 
             _staticData = null;
+            _lock.ExitWriteLock();
         }
 
         /// <summary>
@@ -519,10 +521,9 @@ namespace Source.Core.WebServices
                     _totalChallengeLevelCount = 0;
                     if (_challenges != null && _staticData.Challenges != null)
                     {
-                        int __challengeCount = _challenges.Count;
-                        for (int __challengeCountIndex = 0; __challengeCountIndex < __challengeCount; __challengeCountIndex++)
+                        foreach (Challenge __challenge in _challenges.Values)
                         {
-                            _totalChallengeLevelCount += _staticData.Challenges[__challengeCountIndex].Levels;
+                            _totalChallengeLevelCount += __challenge.Levels;
                         }
                     }
 
@@ -597,7 +598,7 @@ namespace Source.Core.WebServices
                     PopulateCollection(_staticData.Perks, _perks);
 
                     // Weapons
-                    for (int __weaponCountIndex = 0; __weaponCountIndex < _staticData.Weapons.Count; __weaponCountIndex++)
+                    for (int __weaponCountIndex = 0; _staticData.Weapons != null && __weaponCountIndex < _staticData.Weapons.Count; __weaponCountIndex++)
                     {
                         Weapon __weapon = _staticData.Weapons[__weaponCountIndex];
                         if (__weapon != null)
@@ -613,7 +614,7 @@ namespace Source.Core.WebServices
                                 }
                             }
 
-                            _weapons.Add(__weapon.ID, __weapon);
+                            _weapons.TryAdd(__weapon.ID, __weapon);
                         }
                         else
                         {
@@ -621,7 +622,7 @@ namespace Source.Core.WebServices
                         }
                     }
 
-                    for (int __weaponGoalIndex = 0; __weaponGoalIndex < _staticData.WeaponGoals.Count; __weaponGoalIndex++)
+                    for (int __weaponGoalIndex = 0; _staticData.WeaponGoals != null && __weaponGoalIndex < _staticData.WeaponGoals.Count; __weaponGoalIndex++)
                     {
                         WeaponGoal __weaponGoal = _staticData.WeaponGoals[__weaponGoalIndex];
                         if (_weaponTypes.TryGetValue(__weaponGoal.WeaponTypeID, out WeaponType __weaponType))
@@ -1210,8 +1211,8 @@ namespace Source.Core.WebServices
             try
             {
                 Weapon __output = null;
-                List<Weapon> __weapons = _staticData.Weapons;
-                int __weaponCount = __weapons.Count;
+                List<Weapon> __weapons = _staticData?.Weapons;
+                int __weaponCount = (__weapons != null) ? __weapons.Count : 0;
                 for (int __weaponCountIndex = 0; __weaponCountIndex < __weaponCount; __weaponCountIndex++)
                 {
                     Weapon __weapon = __weapons[__weaponCountIndex];
@@ -1240,7 +1241,8 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                _weaponRecipes.TryGetValue(weaponRecipeID, out WeaponRecipe __output);
+                WeaponRecipe __output = null;
+                _weaponRecipes?.TryGetValue(weaponRecipeID, out __output);
 
                 return __output;
             }
@@ -1261,7 +1263,7 @@ namespace Source.Core.WebServices
             try
             {
                 Pack __output = null;
-                _packs.TryGetValue(packID, out __output);
+                _packs?.TryGetValue(packID, out __output);
 
                 return __output;
             }
