@@ -145,7 +145,7 @@ namespace SYBEVAN.Utility
 
 			for (int i = 0; i < MinuteAndSecondsLookUpLimit; i++)
 			{
-				_intToMinuteAndSecondsLUT[i] = minutesDT.ToString("m:ss");
+				_intToMinuteAndSecondsLUT[i] = minutesDT.ToString("m\\:ss");
 				minutesDT += oneSecond;
 			}
 
