@@ -32,15 +32,15 @@ namespace SYBEVAN.Example
             }
 
             var storageFolder = Path.GetFullPath(args[1]);
-            var logger = new FileLogger(Path.Combine(storageFolder, "Logs"));
+            using var logger = new FileLogger(Path.Combine(storageFolder, "Logs"));
             logger.SetLogLevel(LogLevel.All);
             LUTUtility.Init(logger);
 
             var storage = new StorageService(storageFolder, Path.Combine(storageFolder, "Assets"));
-            var dataService = new DataService(logger);
+            using var dataService = new DataService(logger);
             var dispatcher = new CallbackDispatcher();
             var settings = new APISettings("GameCache.dat", "StaticData.dat", args[0], null, null, GameVersion, AuthenticationType.desktop);
-            var api = new APIService(logger, storage, new GameCache(), dataService, settings, dispatcher);
+            using var api = new APIService(logger, storage, new GameCache(), dataService, settings, dispatcher);
 
             var connected = Call<Response>(dispatcher, api.Connect);
             Console.WriteLine("Connect: success {0}, status {1}", connected.Success, connected.StatusCode);
@@ -57,6 +57,10 @@ namespace SYBEVAN.Example
 
             var server = Call<AuthenticateServerResponse>(dispatcher,
                 handler => api.AuthenticateServer(GameVersion, handler));
+            if (Failed("AuthenticateServer", server))
+            {
+                return 1;
+            }
             Console.WriteLine("AuthenticateServer: server id {0}, client ip {1}", server.Data.ServerID, server.Data.ClientIP);
 
             var room = new ServerCreateRoomInfo
@@ -66,6 +70,10 @@ namespace SYBEVAN.Example
             };
             var rooms = Call<ServerCreateRoomsResponse>(dispatcher,
                 handler => api.CreateRooms(new List<ServerCreateRoomInfo> { room }, handler));
+            if (Failed("CreateRooms", rooms, rooms.Data?.Count > 0))
+            {
+                return 1;
+            }
             var roomID = rooms.Data[0].RoomID;
             Console.WriteLine("CreateRooms: room id {0}, code {1}", roomID, rooms.Data[0].RoomCode);
 
@@ -93,6 +101,10 @@ namespace SYBEVAN.Example
             };
             var submitted = Call<ServerSubmitScoresResponse>(dispatcher,
                 handler => api.SubmitScores(scores, stats, new List<int>(), roomID, gameMode.ID, false, GameVersion, handler));
+            if (Failed("SubmitScores", submitted))
+            {
+                return 1;
+            }
             foreach (var user in submitted.Data)
             {
                 Console.WriteLine("SubmitScores: user {0} level {1} won bounty {2} inventory {3}", user.UserID, user.LevelID, user.WonBounty,
@@ -101,17 +113,32 @@ namespace SYBEVAN.Example
 
             var destroyed = Call<ServerDestroyRoomsResponse>(dispatcher,
                 handler => api.DestroyRooms(new List<ServerDestroyRoomInfo> { new ServerDestroyRoomInfo { RoomID = roomID, Destroy = 1 } }, handler));
+            if (Failed("DestroyRooms", destroyed))
+            {
+                return 1;
+            }
             Console.WriteLine("DestroyRooms: {0}", string.Join(", ", destroyed.Data.Select(destroyedRoom => destroyedRoom.RoomID)));
 
             var disconnected = Call<ServerDisconnectUserResponse>(dispatcher,
                 handler => api.DisconnectUsers(new List<int> { 101 }, handler));
             Console.WriteLine("DisconnectUsers: success {0}", disconnected.Success);
 
-            api.Dispose();
-            dataService.Dispose();
-            logger.Dispose();
             Console.WriteLine("Log: {0}", logger.LogFilePath);
             return 0;
+        }
+
+        /// <summary>
+        /// Prints a call's failure; answers true when the call did not succeed or brought no data.
+        /// </summary>
+        private static bool Failed(string call, Response response, bool hasData = true)
+        {
+            var failed = !response.Success || !hasData;
+            if (failed)
+            {
+                Console.WriteLine("{0} failed: status {1}, error {2}", call, response.StatusCode, response.Error?.Message ?? "no data");
+            }
+
+            return failed;
         }
 
         /// <summary>
