@@ -54,13 +54,18 @@ namespace SYBEVAN.Tests
 		[Fact]
 		public void NoAnswerWithinTheTimeOutGivesA500ResponseAndALateAnswerIsDropped()
 		{
+			Func<bool> timedOut = () => { lock (_game.Logger.Errors) { return _game.Logger.Errors.Contains("Web timeout!"); } };
 			var late = new TcpListener(IPAddress.Loopback, 0);
 			late.Start();
 			var answered = Task.Run(async () =>
 			{
 				using (var client = await late.AcceptTcpClientAsync())
 				{
-					await Task.Delay(700);
+					for (var waited = 0; !timedOut() && waited < 15000; waited += 10)
+					{
+						await Task.Delay(10);
+					}
+
 					var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 16\r\n\r\n{\"success\":true}");
 					try { client.GetStream().Write(reply, 0, reply.Length); } catch (IOException) { }
 				}
@@ -71,14 +76,15 @@ namespace SYBEVAN.Tests
 			var answers = new List<StaticDataResponse>();
 
 			api.Post<StaticDataPayload, StaticDataResponse>("/static/data", payload, answers.Add, 300);
+			_game.PumpUntil(() => answered.IsCompleted);
 			var deadline = DateTime.UtcNow.AddSeconds(2);
-			_game.PumpUntil(() => answers.Count > 1 || (answered.IsCompleted && DateTime.UtcNow > deadline));
+			_game.PumpUntil(() => answers.Count > 1 || DateTime.UtcNow > deadline);
 			late.Stop();
 
+			Assert.True(timedOut());
 			Assert.Single(answers);
 			Assert.False(answers[0].Success);
 			Assert.Equal(500, answers[0].StatusCode);
-			Assert.Contains("Web timeout!", _game.Logger.Errors);
 		}
 
 		[Fact]
