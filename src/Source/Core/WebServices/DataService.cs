@@ -521,9 +521,9 @@ namespace Source.Core.WebServices
                     _totalChallengeLevelCount = 0;
                     if (_challenges != null && _staticData.Challenges != null)
                     {
-                        foreach (Challenge __challenge in _challenges.Values)
+                        foreach (Challenge challenge in _challenges.Values)
                         {
-                            _totalChallengeLevelCount += __challenge.Levels;
+                            _totalChallengeLevelCount += challenge.Levels;
                         }
                     }
 
@@ -534,10 +534,10 @@ namespace Source.Core.WebServices
                     PopulateCollection(_staticData.Directives, _directives);
                     if (_directives != null && _staticData.Directives != null)
                     {
-                        int __itemCount = _staticData.Directives.Count;
-                        for (int __itemCountIndex = 0; __itemCountIndex < __itemCount; __itemCountIndex++)
+                        int itemCount = _staticData.Directives.Count;
+                        for (int itemCountIndex = 0; itemCountIndex < itemCount; itemCountIndex++)
                         {
-                            _staticData.Directives[__itemCountIndex].CacheStringsToEnums(_logger);
+                            _staticData.Directives[itemCountIndex].CacheStringsToEnums(_logger);
                         }
                     }
 
@@ -545,13 +545,13 @@ namespace Source.Core.WebServices
                     PopulateCollection(_staticData.GameModes, _gameModes);
                     if (_gameModes != null && _staticData.GameModes != null)
                     {
-                        int __gameModeCount = _staticData.GameModes.Count;
-                        for (int __gameModeCountIndex = 0; __gameModeCountIndex < __gameModeCount; __gameModeCountIndex++)
+                        int gameModeCount = _staticData.GameModes.Count;
+                        for (int gameModeCountIndex = 0; gameModeCountIndex < gameModeCount; gameModeCountIndex++)
                         {
-                            GameMode __gameMode = _staticData.GameModes[__gameModeCountIndex];
+                            GameMode gameMode = _staticData.GameModes[gameModeCountIndex];
 
                             // Parse all the new List values for Maps ParsedMapIDs
-                            ParseUtility.ParseCommaDelimitedIntString(_logger, __gameMode.MapList, ref __gameMode.ParsedMapIDs);
+                            ParseUtility.ParseCommaDelimitedIntString(_logger, gameMode.MapList, ref gameMode.ParsedMapIDs);
                         }
                     }
 
@@ -598,36 +598,36 @@ namespace Source.Core.WebServices
                     PopulateCollection(_staticData.Perks, _perks);
 
                     // Weapons
-                    for (int __weaponCountIndex = 0; _staticData.Weapons != null && __weaponCountIndex < _staticData.Weapons.Count; __weaponCountIndex++)
+                    for (int weaponCountIndex = 0; _staticData.Weapons != null && weaponCountIndex < _staticData.Weapons.Count; weaponCountIndex++)
                     {
-                        Weapon __weapon = _staticData.Weapons[__weaponCountIndex];
-                        if (__weapon != null)
+                        Weapon weapon = _staticData.Weapons[weaponCountIndex];
+                        if (weapon != null)
                         {
                             // Assign weapontype
-                            if (__weapon.WeaponTypeID > 0)
+                            if (weapon.WeaponTypeID > 0)
                             {
-                                _weaponTypes.TryGetValue(__weapon.WeaponTypeID, out WeaponType __weaponType);
-                                __weapon.WeaponType = __weaponType;
-                                if(__weapon.WeaponType == null) 
+                                _weaponTypes.TryGetValue(weapon.WeaponTypeID, out WeaponType weaponType);
+                                weapon.WeaponType = weaponType;
+                                if(weapon.WeaponType == null) 
                                 {
-                                    _logger.LogError("Unable to find weapon type! Weapon: {0} WeaponTypeID: {1}", __weapon.ID, __weapon.WeaponTypeID);
+                                    _logger.LogError("Unable to find weapon type! Weapon: {0} WeaponTypeID: {1}", weapon.ID, weapon.WeaponTypeID);
                                 }
                             }
 
-                            _weapons.TryAdd(__weapon.ID, __weapon);
+                            _weapons.TryAdd(weapon.ID, weapon);
                         }
                         else
                         {
-                            _logger.LogError("Invalid weapon found! Iter: {0}", __weaponCountIndex);
+                            _logger.LogError("Invalid weapon found! Iter: {0}", weaponCountIndex);
                         }
                     }
 
-                    for (int __weaponGoalIndex = 0; _staticData.WeaponGoals != null && __weaponGoalIndex < _staticData.WeaponGoals.Count; __weaponGoalIndex++)
+                    for (int weaponGoalIndex = 0; _staticData.WeaponGoals != null && weaponGoalIndex < _staticData.WeaponGoals.Count; weaponGoalIndex++)
                     {
-                        WeaponGoal __weaponGoal = _staticData.WeaponGoals[__weaponGoalIndex];
-                        if (_weaponTypes.TryGetValue(__weaponGoal.WeaponTypeID, out WeaponType __weaponType))
+                        WeaponGoal weaponGoal = _staticData.WeaponGoals[weaponGoalIndex];
+                        if (_weaponTypes.TryGetValue(weaponGoal.WeaponTypeID, out WeaponType weaponType))
                         {
-                            __weaponType.WeaponGoals[__weaponGoal.WeaponLevelID] = __weaponGoal;
+                            weaponType.WeaponGoals[weaponGoal.WeaponLevelID] = weaponGoal;
                         }
                     }
                 }
@@ -715,13 +715,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Avatar __output = null;
+                Avatar output = null;
                 if (_avatars != null)
                 {
-                    _avatars.TryGetValue(id, out __output);
+                    _avatars.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -739,13 +739,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Badge __output = null;
+                Badge output = null;
                 if (_badges != null)
                 {
-                    _badges.TryGetValue(id, out __output);
+                    _badges.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -763,13 +763,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                BadgeCategory __output = null;
+                BadgeCategory output = null;
                 if (_badgeCategories != null)
                 {
-                    _badgeCategories.TryGetValue(id, out __output);
+                    _badgeCategories.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -787,13 +787,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Challenge __output = null;
+                Challenge output = null;
                 if (_challenges != null)
                 {
-                    _challenges.TryGetValue(id, out __output);
+                    _challenges.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -811,13 +811,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                ChallengeCategory __output = null;
+                ChallengeCategory output = null;
                 if (_challengeCategories != null)
                 {
-                    _challengeCategories.TryGetValue(id, out __output);
+                    _challengeCategories.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -856,13 +856,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                GameMode __output = null;
+                GameMode output = null;
                 if (_gameModes != null)
                 {
-                    _gameModes.TryGetValue(id, out __output);
+                    _gameModes.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -880,13 +880,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Level __output = null;
+                Level output = null;
                 if (_levels != null)
                 {
-                    _levels.TryGetValue(id, out __output);
+                    _levels.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -904,13 +904,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Map __output = null;
+                Map output = null;
                 if (_maps != null)
                 {
-                    _maps.TryGetValue(id, out __output);
+                    _maps.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -928,13 +928,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Medal __output = null;
+                Medal output = null;
                 if (_medals != null)
                 {
-                    _medals.TryGetValue(id, out __output);
+                    _medals.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -952,13 +952,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                MedalCategory __output = null;
+                MedalCategory output = null;
                 if (_medalCategories != null)
                 {
-                    _medalCategories.TryGetValue(id, out __output);
+                    _medalCategories.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -976,13 +976,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Perk __output = null;
+                Perk output = null;
                 if (_perks != null)
                 {
-                    _perks.TryGetValue(id, out __output);
+                    _perks.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1000,13 +1000,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                PerkCategory __output = null;
+                PerkCategory output = null;
                 if (_perkCategories != null)
                 {
-                    _perkCategories.TryGetValue(id, out __output);
+                    _perkCategories.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1024,13 +1024,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Playlist __output = null;
+                Playlist output = null;
                 if (_playlists != null)
                 {
-                    _playlists.TryGetValue(id, out __output);
+                    _playlists.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1048,13 +1048,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Rarity __output = null;
+                Rarity output = null;
                 if (_rarities != null)
                 {
-                    _rarities.TryGetValue(id, out __output);
+                    _rarities.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1072,13 +1072,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                RoomConfig __output = null;
+                RoomConfig output = null;
                 if (_roomConfigs != null)
                 {
-                    _roomConfigs.TryGetValue(id, out __output);
+                    _roomConfigs.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1138,13 +1138,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Weapon __output = null;
+                Weapon output = null;
                 if (_weapons != null)
                 {
-                    _weapons.TryGetValue(id, out __output);
+                    _weapons.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1162,13 +1162,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                WeaponCategory __output = null;
+                WeaponCategory output = null;
                 if (_weaponCategories != null)
                 {
-                    _weaponCategories.TryGetValue(id, out __output);
+                    _weaponCategories.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1186,13 +1186,13 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                WeaponType __output = null;
+                WeaponType output = null;
                 if (_weaponTypes != null)
                 {
-                    _weaponTypes.TryGetValue(id, out __output);
+                    _weaponTypes.TryGetValue(id, out output);
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1210,20 +1210,20 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Weapon __output = null;
-                List<Weapon> __weapons = _staticData?.Weapons;
-                int __weaponCount = (__weapons != null) ? __weapons.Count : 0;
-                for (int __weaponCountIndex = 0; __weaponCountIndex < __weaponCount; __weaponCountIndex++)
+                Weapon output = null;
+                List<Weapon> weapons = _staticData?.Weapons;
+                int weaponCount = (weapons != null) ? weapons.Count : 0;
+                for (int weaponCountIndex = 0; weaponCountIndex < weaponCount; weaponCountIndex++)
                 {
-                    Weapon __weapon = __weapons[__weaponCountIndex];
-                    if(__weapon != null && __weapon.WeaponTypeID == weaponTypeID && __weapon.RarityID == 0)
+                    Weapon weapon = weapons[weaponCountIndex];
+                    if(weapon != null && weapon.WeaponTypeID == weaponTypeID && weapon.RarityID == 0)
                     {
-                        __output = __weapon;
+                        output = weapon;
                         break;
                     }
                 }
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1241,10 +1241,10 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                WeaponRecipe __output = null;
-                _weaponRecipes?.TryGetValue(weaponRecipeID, out __output);
+                WeaponRecipe output = null;
+                _weaponRecipes?.TryGetValue(weaponRecipeID, out output);
 
-                return __output;
+                return output;
             }
             finally
             {
@@ -1262,10 +1262,10 @@ namespace Source.Core.WebServices
             _lock.EnterReadLock();
             try
             {
-                Pack __output = null;
-                _packs?.TryGetValue(packID, out __output);
+                Pack output = null;
+                _packs?.TryGetValue(packID, out output);
 
-                return __output;
+                return output;
             }
             finally
             {
