@@ -189,8 +189,6 @@ namespace Source.Core.WebServices
                     }
                     else
                     {
-                        var closureEndPoint = endPoint;
-
 #pragma warning disable 0618
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 #pragma warning restore 0618
@@ -205,13 +203,13 @@ namespace Source.Core.WebServices
                         webRequest.ContentType = ContentType;
                         webRequest.ContentLength = bytes.Length;
 
-                        Task.Run(() => this.InternalPost(closureEndPoint, bytes, webRequest, onPostComplete, timeoutMS));
+                        Task.Run(() => this.InternalPost(endPoint, bytes, webRequest, onPostComplete, timeoutMS));
                     }
                 }
                 catch (Exception e)
                 {
                     this._logHandler.LogException(e);
-                    this._callbackDispatcher?.Dispatch(delegate { onPostComplete?.Invoke(this.PrepareResponse(default(TResponse), 500)); });
+                    this._callbackDispatcher?.Dispatch(delegate { onPostComplete?.Invoke(this.PrepareResponse(default(TResponse), APIConstants.InternalError)); });
                 }
             }
             else
@@ -240,26 +238,22 @@ namespace Source.Core.WebServices
         private async void InternalPost<TResponse>(string endPoint, byte[] postData, HttpWebRequest webRequest, ResponseHandler<TResponse> onPostComplete, int timeOutMS = DefaultTimeout)
             where TResponse : Response
         {
-            var closureSendingTimeOut = timeOutMS;
             var finished = 0;
-            var closureAPIService   = this;
             var response = default(TResponse);
-            var closureOnPostComplete = onPostComplete;
-            var statusCode = 500;
+            var statusCode = APIConstants.InternalError;
             var responseText = string.Empty;
 
             ThreadPool.QueueUserWorkItem(delegate(object state)
             {
-                Thread.Sleep(closureSendingTimeOut);
+                Thread.Sleep(timeOutMS);
 
                 if (Interlocked.Exchange(ref finished, 1) == 0)
                 {
-                    closureAPIService._logHandler.LogError("Web timeout!");
+                    this._logHandler.LogError("Web timeout!");
                     webRequest.Abort();
-                    closureAPIService._callbackDispatcher?.Dispatch(delegate
+                    this._callbackDispatcher?.Dispatch(delegate
                     {
-                        var closureResponse = closureAPIService.PrepareResponse(default(TResponse), 500);
-                        closureOnPostComplete?.Invoke(closureResponse);
+                        onPostComplete?.Invoke(this.PrepareResponse(default(TResponse), APIConstants.InternalError));
                     });
                 }
             });
@@ -298,18 +292,14 @@ namespace Source.Core.WebServices
                 {
                     this._callbackDispatcher.Dispatch(delegate
                     {
-                        var closureResponse = closureAPIService.PrepareResponse(response, statusCode);
-                        closureOnPostComplete.Invoke(closureResponse);
+                        onPostComplete.Invoke(this.PrepareResponse(response, statusCode));
                     });
 
                     if (APIConstants.IsSYBEVANError(statusCode))
                     {
-                        var tempEndPoint = endPoint;
-                        var tempError = response;
-
                         this._callbackDispatcher.Dispatch(delegate
                         {
-                            this.PostError?.Invoke(tempEndPoint, tempError?.Error);
+                            this.PostError?.Invoke(endPoint, response?.Error);
                         });
                     }
                 }
@@ -326,14 +316,12 @@ namespace Source.Core.WebServices
 
                 this._callbackDispatcher?.Dispatch(delegate
                 {
-                    var closureResponse = closureAPIService.PrepareResponse(response, statusCode);
-                    closureOnPostComplete?.Invoke(closureResponse);
+                    onPostComplete?.Invoke(this.PrepareResponse(response, statusCode));
                 });
 
                 if (APIConstants.IsSYBEVANError(statusCode))
                 {
-                    var tempError = response;
-                    this._callbackDispatcher?.Dispatch(delegate { this.PostError?.Invoke(endPoint, tempError?.Error); });
+                    this._callbackDispatcher?.Dispatch(delegate { this.PostError?.Invoke(endPoint, response?.Error); });
                 }
             }
         }

@@ -13,14 +13,14 @@ namespace Source.Core.WebServices
         event PostErrorHandler PostError;
 
         void RedirectPost(RedirectHandler redirectHandler);
-        void Post<TPayload, TResponse>(string endPoint, TPayload payload, ResponseHandler<TResponse> onPostComplete, int timeoutMS = 10000)
+        void Post<TPayload, TResponse>(string endPoint, TPayload payload, ResponseHandler<TResponse> onPostComplete, int timeoutMS = APIService.DefaultTimeout)
             where TPayload : Payload
             where TResponse : Response;
 
         T PrepareResponse<T>(T response, int statusCode)
             where T : Response;
 
-        void StorePost<TPayload, TResponse>(string endPoint, TPayload payload, ResponseHandler<TResponse> onPostComplete, int timeoutMS = 10000)
+        void StorePost<TPayload, TResponse>(string endPoint, TPayload payload, ResponseHandler<TResponse> onPostComplete, int timeoutMS = APIService.DefaultTimeout)
             where TPayload : Payload
             where TResponse : Response;
 
