@@ -83,7 +83,7 @@ namespace SYBEVAN.Logging
 			{
 				if (exception != null && !_disposed)
 				{
-					_logger.Send(exception.Message, null, new GraylogPayload(4, string.Empty, _userID));
+					_logger.Send(exception.Message, null, new GraylogPayload((int)LogLevel.Exception, string.Empty, _userID));
 				}
 			}
 		}

@@ -78,7 +78,7 @@ namespace SYBEVAN.Logging
 				{
 					_logger.Send(exception.Message
 								, null
-								, new GraylogRoomPayload(4, _gameVersion, _roomID, _serverID, stackTrace)
+								, new GraylogRoomPayload((int)LogLevel.Exception, _gameVersion, _roomID, _serverID, stackTrace)
 								);
 				}
 			}
