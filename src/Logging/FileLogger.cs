@@ -140,14 +140,13 @@ public sealed class FileLogger : IDisposable, ICoreLogger, ISBMLog
 
 	public void OpenFile(string logFolder)
 	{
-		string tempLogFolder = logFolder;
-		if (!Directory.Exists(tempLogFolder))
+		if (!Directory.Exists(logFolder))
 		{
-			Directory.CreateDirectory(tempLogFolder);
+			Directory.CreateDirectory(logFolder);
 		}
 
 		// Initialize log file
-		_logFilePath = Path.Combine(tempLogFolder, LogFileName);
+		_logFilePath = Path.Combine(logFolder, LogFileName);
 		if (File.Exists(_logFilePath))
 		{
 			_fileStream = new FileStream(_logFilePath, FileMode.Append, FileAccess.Write, FileShare.Write);
